@@ -6,7 +6,6 @@ using Awesome.Iiko.ViewSession;
 using Plugin.Extension;
 using Resto.Front.Api;
 using Resto.Front.Api.Attributes;
-using Resto.Front.Api.UI;
 using Sentry;
 using Sentry.Serilog;
 using Serilog;
@@ -83,7 +82,7 @@ namespace Plugin
                 .WriteTo.Sentry(
                     item =>
                     {
-                        item.Dsn = "<SENTRY_DSN>";
+                        item.Dsn = Consts.SentryDsn;
                         item.SendDefaultPii = true;
                         item.StackTraceMode = StackTraceMode.Enhanced;
                         item.MaxBreadcrumbs = 300;
