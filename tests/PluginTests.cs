@@ -59,12 +59,14 @@ namespace Plugin.Tests
             logger.Error("error without exception");
             logger.Information("info");
             logger.Warning(exception, "warning");
+            logger.Fatal(exception, "fatal");
 
             Assert.Equal(
                 "ERROR error 1" + Environment.NewLine + exception + Environment.NewLine
                 + "ERROR error without exception" + Environment.NewLine
                 + "INFO info" + Environment.NewLine
-                + "WARN warning" + Environment.NewLine,
+                + "WARN warning" + Environment.NewLine
+                + "ERROR fatal" + Environment.NewLine + exception + Environment.NewLine,
                 _hostLog.ToString());
         }
 

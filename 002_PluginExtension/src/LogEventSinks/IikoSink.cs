@@ -24,13 +24,13 @@ namespace Plugin.Extension.LogEventSinks
         public void Emit(LogEvent logEvent)
         {
             var message = logEvent.RenderMessage(_formatProvider);
-            // Only Error events pass their exception along, so an exception attached at another
-            // level is dropped and only the message reaches the host log.
-            if (logEvent.Level == LogEventLevel.Error && logEvent.Exception != null)
+            // Only Error and Fatal events pass their exception along, so an exception attached at a
+            // lower level is dropped and only the message reaches the host log.
+            if (logEvent.Level >= LogEventLevel.Error && logEvent.Exception != null)
             {
                 PluginContext.Log.Error(message, logEvent.Exception);
             }
-            else if (logEvent.Level == LogEventLevel.Error)
+            else if (logEvent.Level >= LogEventLevel.Error)
             {
                 PluginContext.Log.Error(message);
             }
