@@ -53,9 +53,9 @@ namespace Plugin
             {
                 Log.Warning(
                     "Start project:{ProjectName}, version:{ReleaseVersion}, env:{ReleaseType}",
-                    "iiko-ixtano",
-                    "0.5.54",
-                    "dev"
+                    Consts.ProjectName,
+                    Consts.ReleaseVersion,
+                    Consts.ReleaseType
                 );
             }
             catch (Exception e)
@@ -75,10 +75,10 @@ namespace Plugin
         private static void InitializeLogger()
         {
             Log.Logger = new LoggerConfiguration()
-                .Enrich.WithProperty("ProjectName", "iiko-ixtano")
-                .Enrich.WithProperty("SourceName", "plugin")
-                .Enrich.WithProperty("ReleaseVersion", "0.5.54")
-                .Enrich.WithProperty("ReleaseType", "dev")
+                .Enrich.WithProperty("ProjectName", Consts.ProjectName)
+                .Enrich.WithProperty("SourceName", Consts.SourceName)
+                .Enrich.WithProperty("ReleaseVersion", Consts.ReleaseVersion)
+                .Enrich.WithProperty("ReleaseType", Consts.ReleaseType)
                 .WriteTo.Sentry(
                     item =>
                     {
@@ -87,19 +87,18 @@ namespace Plugin
                         item.StackTraceMode = StackTraceMode.Enhanced;
                         item.MaxBreadcrumbs = 300;
 
-
-                        item.Environment = "dev";
-                        item.Release = "0.5.54";
+                        item.Environment = Consts.ReleaseType;
+                        item.Release = Consts.ReleaseVersion;
 
                         item.MinimumBreadcrumbLevel = LogEventLevel.Information;
                         // Warnings and above become Sentry events, while Information and above are
                         // kept only as breadcrumbs attached to those events.
                         item.MinimumEventLevel = LogEventLevel.Warning;
 
-                        item.DefaultTags.Add("ProjectName", "iiko-ixtano");
-                        item.DefaultTags.Add("SourceName", "plugin");
-                        item.DefaultTags.Add("ReleaseVersion", "0.5.54");
-                        item.DefaultTags.Add("ReleaseType", "dev");
+                        item.DefaultTags.Add("ProjectName", Consts.ProjectName);
+                        item.DefaultTags.Add("SourceName", Consts.SourceName);
+                        item.DefaultTags.Add("ReleaseVersion", Consts.ReleaseVersion);
+                        item.DefaultTags.Add("ReleaseType", Consts.ReleaseType);
 
                         // The tags are read from the host when the logger is built, so they
                         // reflect the terminal and restaurant at plugin load.
